@@ -232,7 +232,7 @@ namespace ScreenCapturing
 
 				selectionDropDownButton.Enabled = false;
 				previewDropDownButton.ShowDropDownArrow = false;
-				previewDropDownButton.DropDown = null;
+				previewDropDownButton.DropDown = new ToolStripDropDown();
 				previewDropDownButton.Image = Properties.Resources.Right_Arrow_Three_Dots;
 				previewDropDownButton.Text = Localizer.Continue;
 			}
@@ -242,7 +242,7 @@ namespace ScreenCapturing
 
 				previewDropDownButton.Enabled = false;
 				selectionDropDownButton.ShowDropDownArrow = false;
-				selectionDropDownButton.DropDown = null;
+				selectionDropDownButton.DropDown = new ToolStripDropDown();
 				selectionDropDownButton.Image = Properties.Resources.Right_Arrow_Three_Dots;
 				selectionDropDownButton.Text = Localizer.Continue;
 			}
