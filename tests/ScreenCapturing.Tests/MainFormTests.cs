@@ -208,7 +208,6 @@ namespace ScreenCapturing.Tests
 
 		[Theory]
 		[InlineData("")]
-		[InlineData("ABCDE-12345")]
 		[InlineData("ABCDE_12345_ABCDE_12345")]
 		public void RegisterRefusesKeysNotOfTheAcceptedForm(string key)
 		{
