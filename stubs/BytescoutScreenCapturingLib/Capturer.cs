@@ -104,7 +104,7 @@ namespace BytescoutScreenCapturingLib
 			_ffmpeg.ErrorDataReceived += (sender, e) => _errors += e.Data + " ";
 			_ffmpeg.BeginErrorReadLine();
 
-			_thread = new Thread(() => Record(size));
+			_thread = new Thread(() => Record(size, screen));
 			_thread.Start();
 		}
 
@@ -141,7 +141,7 @@ namespace BytescoutScreenCapturingLib
 		/// <summary>
 		/// Grabs frames at a steady rate until stopped
 		/// </summary>
-		private void Record(Size size)
+		private void Record(Size size, Rectangle screen)
 		{
 			try
 			{
@@ -159,7 +159,6 @@ namespace BytescoutScreenCapturingLib
 						if (CapturingType == CaptureAreaType.catMouse)
 						{
 							// Centre the area on the mouse, kept on the screen
-							Rectangle screen = SystemInformation.VirtualScreen;
 							Point mouse = Cursor.Position;
 							corner.X = Math.Max(screen.Left, Math.Min(mouse.X - size.Width / 2, screen.Right - size.Width));
 							corner.Y = Math.Max(screen.Top, Math.Min(mouse.Y - size.Height / 2, screen.Bottom - size.Height));
