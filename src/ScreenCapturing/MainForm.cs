@@ -588,9 +588,9 @@ namespace ScreenCapturing
             this._mainToolStrip = new System.Windows.Forms.ToolStrip();
             this.selectionDropDownButton = new System.Windows.Forms.ToolStripDropDownButton();
             this.selectRegionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.displayRegionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.modifiedSizeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.displayModifiedRecordingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.displayModifiedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.primaryDisplayToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.previewDropDownButton = new System.Windows.Forms.ToolStripDropDownButton();
             this.regionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.displayRecordingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -668,9 +668,9 @@ namespace ScreenCapturing
             // 
             this.selectionDropDownButton.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.selectRegionToolStripMenuItem,
-            this.displayRegionToolStripMenuItem,
+            this.modifiedSizeToolStripMenuItem,
             this.displayModifiedRecordingToolStripMenuItem,
-            this.displayModifiedToolStripMenuItem});
+            this.primaryDisplayToolStripMenuItem});
             this.selectionDropDownButton.Image = Properties.Resources.Selection;
             this.selectionDropDownButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.selectionDropDownButton.Margin = new System.Windows.Forms.Padding(20, 1, 0, 2);
@@ -688,12 +688,12 @@ namespace ScreenCapturing
             this.selectRegionToolStripMenuItem.Text = "Select screen region";
             this.selectRegionToolStripMenuItem.Click += new System.EventHandler(this.selectRegionToolStripMenuItem_Click);
             // 
-            // displayRegionToolStripMenuItem
+            // modifiedSizeToolStripMenuItem
             // 
-            this.displayRegionToolStripMenuItem.Name = "displayRegionToolStripMenuItem";
-            this.displayRegionToolStripMenuItem.Size = new System.Drawing.Size(211, 22);
-            this.displayRegionToolStripMenuItem.Text = "Record preset size area";
-            this.displayRegionToolStripMenuItem.Click += new System.EventHandler(this.modifiedSizeToolStripMenuItem_Click);
+            this.modifiedSizeToolStripMenuItem.Name = "modifiedSizeToolStripMenuItem";
+            this.modifiedSizeToolStripMenuItem.Size = new System.Drawing.Size(211, 22);
+            this.modifiedSizeToolStripMenuItem.Text = "Record preset size area";
+            this.modifiedSizeToolStripMenuItem.Click += new System.EventHandler(this.modifiedSizeToolStripMenuItem_Click);
             // 
             // displayModifiedRecordingToolStripMenuItem
             // 
@@ -702,12 +702,12 @@ namespace ScreenCapturing
             this.displayModifiedRecordingToolStripMenuItem.Text = "Display the preset area";
             this.displayModifiedRecordingToolStripMenuItem.Visible = false;
             // 
-            // displayModifiedToolStripMenuItem
+            // primaryDisplayToolStripMenuItem
             // 
-            this.displayModifiedToolStripMenuItem.Name = "displayModifiedToolStripMenuItem";
-            this.displayModifiedToolStripMenuItem.Size = new System.Drawing.Size(211, 22);
-            this.displayModifiedToolStripMenuItem.Text = "Display the selection area";
-            this.displayModifiedToolStripMenuItem.Click += new System.EventHandler(this.primaryDisplayToolStripMenuItem_Click);
+            this.primaryDisplayToolStripMenuItem.Name = "primaryDisplayToolStripMenuItem";
+            this.primaryDisplayToolStripMenuItem.Size = new System.Drawing.Size(211, 22);
+            this.primaryDisplayToolStripMenuItem.Text = "Display the selection area";
+            this.primaryDisplayToolStripMenuItem.Click += new System.EventHandler(this.primaryDisplayToolStripMenuItem_Click);
             // 
             // previewDropDownButton
             // 
@@ -896,9 +896,9 @@ namespace ScreenCapturing
 		private System.Windows.Forms.ToolStripButton helpToolStripButton;
 		private System.Windows.Forms.ToolStripDropDownButton selectionDropDownButton;
 		private System.Windows.Forms.ToolStripMenuItem selectRegionToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem displayRegionToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem modifiedSizeToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem displayModifiedRecordingToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem displayModifiedToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem primaryDisplayToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
 		private System.Windows.Forms.ToolStripStatusLabel _textBoxStatus;

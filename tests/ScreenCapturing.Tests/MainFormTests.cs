@@ -97,7 +97,7 @@ namespace ScreenCapturing.Tests
 				ClickButton(f, "OK");
 			});
 
-			Item("displayModifiedToolStripMenuItem").PerformClick();
+			Item("primaryDisplayToolStripMenuItem").PerformClick();
 
 			Assert.True(AppHost.Settings.DoNotShowMessage1);
 			Assert.Equal(Localizer.Capturing, Status());
@@ -154,7 +154,7 @@ namespace ScreenCapturing.Tests
 		[Fact]
 		public void CancelledSaveAndFailedRecordingAreReported()
 		{
-			Item("displayModifiedToolStripMenuItem").PerformClick();
+			Item("primaryDisplayToolStripMenuItem").PerformClick();
 			WhenShown(f => f.Text == Localizer.SaveToTitle, f => ClickButton(f, "Cancel"));
 			Item("selectionDropDownButton").PerformClick();
 
@@ -166,7 +166,7 @@ namespace ScreenCapturing.Tests
 			AppHost.Settings.OutputWidth = 0;
 			bool errorShown = false;
 
-			Item("displayRegionToolStripMenuItem").PerformClick();
+			Item("modifiedSizeToolStripMenuItem").PerformClick();
 			WhenShown(f => f.GetType().Name == "MessageBoxForm", f =>
 			{
 				errorShown = true;
