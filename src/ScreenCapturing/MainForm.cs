@@ -542,7 +542,7 @@ namespace ScreenCapturing
 		/// <summary>
 		/// Account information link click event
 		/// </summary>
-		private void btn_RighisID_Click(object sender, EventArgs e)
+		private void btn_AccountIdButton_Click(object sender, EventArgs e)
 		{
 			Process process = new Process();
 			process.StartInfo.FileName = Localizer.AccountInfoUrl;
@@ -604,7 +604,7 @@ namespace ScreenCapturing
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.btn_HelpButton = new System.Windows.Forms.ToolStripButton();
             this.btn_WebButton = new System.Windows.Forms.ToolStripButton();
-            this.btn_RighisID = new System.Windows.Forms.ToolStripButton();
+            this.btn_AccountIdButton = new System.Windows.Forms.ToolStripButton();
             this._statusStrip.SuspendLayout();
             this._mainToolStrip.SuspendLayout();
             this.menuStrip1.SuspendLayout();
@@ -807,7 +807,7 @@ namespace ScreenCapturing
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.btn_HelpButton,
             this.btn_WebButton,
-            this.btn_RighisID});
+            this.btn_AccountIdButton});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.ShowItemToolTips = true;
@@ -841,18 +841,18 @@ namespace ScreenCapturing
             this.btn_WebButton.ToolTipText = "Link to application website";
             this.btn_WebButton.Click += new System.EventHandler(this.btn_WebButton_Click);
             // 
-            // btn_RighisID
+            // btn_AccountIdButton
             // 
-            this.btn_RighisID.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            this.btn_RighisID.BackColor = System.Drawing.Color.Crimson;
-            this.btn_RighisID.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.btn_RighisID.ForeColor = System.Drawing.Color.White;
-            this.btn_RighisID.Margin = new System.Windows.Forms.Padding(0, 1, 4, 2);
-            this.btn_RighisID.Name = "btn_RighisID";
-            this.btn_RighisID.Size = new System.Drawing.Size(174, 17);
-            this.btn_RighisID.Text = "Right-Click Here To Get Your ID!";
-            this.btn_RighisID.ToolTipText = "Click for your account information.";
-            this.btn_RighisID.Click += new System.EventHandler(this.btn_RighisID_Click);
+            this.btn_AccountIdButton.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            this.btn_AccountIdButton.BackColor = System.Drawing.Color.Crimson;
+            this.btn_AccountIdButton.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.btn_AccountIdButton.ForeColor = System.Drawing.Color.White;
+            this.btn_AccountIdButton.Margin = new System.Windows.Forms.Padding(0, 1, 4, 2);
+            this.btn_AccountIdButton.Name = "btn_AccountIdButton";
+            this.btn_AccountIdButton.Size = new System.Drawing.Size(174, 17);
+            this.btn_AccountIdButton.Text = "Right-Click Here To Get Your ID!";
+            this.btn_AccountIdButton.ToolTipText = "Click for your account information.";
+            this.btn_AccountIdButton.Click += new System.EventHandler(this.btn_AccountIdButton_Click);
             // 
             // MainForm
             // 
@@ -907,7 +907,7 @@ namespace ScreenCapturing
 		private System.Windows.Forms.MenuStrip menuStrip1;
 		private System.Windows.Forms.ToolStripButton btn_HelpButton;
 		private System.Windows.Forms.ToolStripButton btn_WebButton;
-		private System.Windows.Forms.ToolStripButton btn_RighisID;
+		private System.Windows.Forms.ToolStripButton btn_AccountIdButton;
 		#endregion
 	}
 }
