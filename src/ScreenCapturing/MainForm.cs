@@ -26,9 +26,9 @@ namespace ScreenCapturing
 		private bool _isCapturingActive;
 
 		/// <summary>
-		/// Reserved place for toolstrip type
+		/// Drop-down menu of the recording button, put back when the recording stops
 		/// </summary>
-		private ToolStripDropDown _ReservedPlace;
+		private ToolStripDropDown _savedDropDown;
 
 		/// <summary>
 		/// Capturing thread
@@ -228,7 +228,7 @@ namespace ScreenCapturing
 
 			if (showWebCamStream)
 			{
-				_ReservedPlace = previewDropDownButton.DropDown;
+				_savedDropDown = previewDropDownButton.DropDown;
 
 				selectionDropDownButton.Enabled = false;
 				previewDropDownButton.ShowDropDownArrow = false;
@@ -238,7 +238,7 @@ namespace ScreenCapturing
 			}
 			else
 			{
-				_ReservedPlace = selectionDropDownButton.DropDown;
+				_savedDropDown = selectionDropDownButton.DropDown;
 
 				previewDropDownButton.Enabled = false;
 				selectionDropDownButton.ShowDropDownArrow = false;
@@ -324,20 +324,20 @@ namespace ScreenCapturing
 			if (!selectionDropDownButton.Enabled)
 			{
 				previewDropDownButton.ShowDropDownArrow = true;
-				previewDropDownButton.DropDown = _ReservedPlace;
+				previewDropDownButton.DropDown = _savedDropDown;
 				previewDropDownButton.Image = Properties.Resources.Preview;
 				previewDropDownButton.Text = Localizer.StartCapture;
-				_ReservedPlace = null;
+				_savedDropDown = null;
 
 				selectionDropDownButton.Enabled = true;
 			}
 			else
 			{
 				selectionDropDownButton.ShowDropDownArrow = true;
-				selectionDropDownButton.DropDown = _ReservedPlace;
+				selectionDropDownButton.DropDown = _savedDropDown;
 				selectionDropDownButton.Image = Properties.Resources.Selection;
 				selectionDropDownButton.Text = Localizer.SelectCapture;
-				_ReservedPlace = null;
+				_savedDropDown = null;
 
 				previewDropDownButton.Enabled = true;
 			}
