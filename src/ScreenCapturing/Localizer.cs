@@ -10,15 +10,15 @@ namespace ScreenCapturing
 		public const string RegisteredMessage = "Registered to ";
 		public const string Continue = "Continue";
 		public const string Capturing = "Capturing...";
-		public const string StaticNotShow = "Recording starts now. To stop it, press Ctrl+Shift+F12 or click the Continue button in the main window.";
-		public const string StartCapture = "Preview";
+		public const string CaptureNotice = "Recording starts now. To stop it, press Ctrl+Shift+F12 or click the Continue button in the main window.";
+		public const string PreviewCapture = "Preview";
 		public const string SelectCapture = "Select";
 		public const string Error = "Error";
 		public const string FailedToCapture = "Failed to capture: ";
 		public const string AviExtention = "avi";
 		public const string MKVExtention = "mkv";
-		public const string CaptureFileTypes = "AVI files (*.avi)|*.avi";
-		public const string VideoFileTypes = "MKV files (*.mkv)|*.mkv";
+		public const string AviFileTypes = "AVI files (*.avi)|*.avi";
+		public const string MkvFileTypes = "MKV files (*.mkv)|*.mkv";
 
 		/// <summary>
 		/// Suggested file name, formatted with year, month, day, hour and minute

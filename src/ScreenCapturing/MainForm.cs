@@ -250,13 +250,13 @@ namespace ScreenCapturing
 			_statusStrip.Items[0].Text = Localizer.Capturing;
 			saveToolStripButton.Enabled = false;
 
-			if (!AppHost.Settings.DoNotShowMessage1)
+			if (!AppHost.Settings.DoNotShowCaptureNotice)
 			{
-				CustomMessageBox form = new CustomMessageBox(AppHost.WindowTitle, Localizer.StaticNotShow);
+				CustomMessageBox form = new CustomMessageBox(AppHost.WindowTitle, Localizer.CaptureNotice);
 				form.StartPosition = FormStartPosition.CenterScreen;
 				form.ShowDialog();
 
-				AppHost.Settings.DoNotShowMessage1 = form.DoNotShow;
+				AppHost.Settings.DoNotShowCaptureNotice = form.DoNotShow;
 			}
 
 			// register hotkey for stopping
@@ -326,7 +326,7 @@ namespace ScreenCapturing
 				previewDropDownButton.ShowDropDownArrow = true;
 				previewDropDownButton.DropDown = _savedDropDown;
 				previewDropDownButton.Image = Properties.Resources.Preview;
-				previewDropDownButton.Text = Localizer.StartCapture;
+				previewDropDownButton.Text = Localizer.PreviewCapture;
 				_savedDropDown = null;
 
 				selectionDropDownButton.Enabled = true;
@@ -363,12 +363,12 @@ namespace ScreenCapturing
 			if (AppHost.Settings.SelectedVideoCodecTab == 0)
 			{
 				dialog.DefaultExt = Localizer.AviExtention;
-				dialog.Filter = Localizer.CaptureFileTypes;
+				dialog.Filter = Localizer.AviFileTypes;
 			}
 			else
 			{
 				dialog.DefaultExt = Localizer.MKVExtention;
-				dialog.Filter = Localizer.VideoFileTypes;
+				dialog.Filter = Localizer.MkvFileTypes;
 			}
 
 			// Suggest name including current date

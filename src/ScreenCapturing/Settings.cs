@@ -37,7 +37,7 @@ namespace ScreenCapturing
 		/// <summary>
 		/// Do not show the capture notice
 		/// </summary>
-		public bool DoNotShowMessage1 { get; set; }
+		public bool DoNotShowCaptureNotice { get; set; }
 
 		/// <summary>
 		/// Video format tab: 0 = AVI, otherwise MKV
@@ -61,7 +61,7 @@ namespace ScreenCapturing
 				LicenseKey = (string)key.GetValue("LicenseKey", String.Empty);
 				OutputWidth = (int)key.GetValue("OutputWidth", 640);
 				OutputHeight = (int)key.GetValue("OutputHeight", 480);
-				DoNotShowMessage1 = (int)key.GetValue("DoNotShowMessage1", 0) != 0;
+				DoNotShowCaptureNotice = (int)key.GetValue("DoNotShowMessage1", 0) != 0;
 				SelectedVideoCodecTab = (int)key.GetValue("SelectedVideoCodecTab", 0);
 				LastUsedFolder = (string)key.GetValue("LastUsedFolder", Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
 			}
@@ -80,7 +80,7 @@ namespace ScreenCapturing
 				key.SetValue("LicenseKey", LicenseKey);
 				key.SetValue("OutputWidth", OutputWidth);
 				key.SetValue("OutputHeight", OutputHeight);
-				key.SetValue("DoNotShowMessage1", DoNotShowMessage1 ? 1 : 0);
+				key.SetValue("DoNotShowMessage1", DoNotShowCaptureNotice ? 1 : 0);
 				key.SetValue("SelectedVideoCodecTab", SelectedVideoCodecTab);
 				key.SetValue("LastUsedFolder", LastUsedFolder);
 			}

@@ -41,7 +41,7 @@ namespace ScreenCapturing.Tests
 			AppHost.Settings.LicenseKey = String.Empty;
 			AppHost.Settings.OutputWidth = 320;
 			AppHost.Settings.OutputHeight = 240;
-			AppHost.Settings.DoNotShowMessage1 = true;
+			AppHost.Settings.DoNotShowCaptureNotice = true;
 			AppHost.Settings.SelectedVideoCodecTab = 0;
 			AppHost.Settings.LastUsedFolder = _folder;
 
@@ -79,7 +79,7 @@ namespace ScreenCapturing.Tests
 			Assert.Equal(1, restarted.SelectedVideoCodecTab);
 			Assert.Equal(_folder, restarted.LastUsedFolder);
 			Assert.Equal(320, restarted.OutputWidth);
-			Assert.True(restarted.DoNotShowMessage1);
+			Assert.True(restarted.DoNotShowCaptureNotice);
 
 			using (MainForm again = new MainForm())
 			{
@@ -90,7 +90,7 @@ namespace ScreenCapturing.Tests
 		[Fact]
 		public void RecordsThePrimaryScreen_AfterTheNotice_AndSavesItInTheLastUsedFolder()
 		{
-			AppHost.Settings.DoNotShowMessage1 = false;
+			AppHost.Settings.DoNotShowCaptureNotice = false;
 			WhenShown(f => f is CustomMessageBox, f =>
 			{
 				((CheckBox)f.Controls.Find("doNotShowCheckBox", true)[0]).Checked = true;
@@ -99,7 +99,7 @@ namespace ScreenCapturing.Tests
 
 			Item("primaryDisplayToolStripMenuItem").PerformClick();
 
-			Assert.True(AppHost.Settings.DoNotShowMessage1);
+			Assert.True(AppHost.Settings.DoNotShowCaptureNotice);
 			Assert.Equal(Localizer.Capturing, Status());
 			Assert.False(Item("previewDropDownButton").Enabled);
 
@@ -127,7 +127,7 @@ namespace ScreenCapturing.Tests
 
 			Assert.Equal(".mkv", Path.GetExtension(saved));
 			Assert.Equal("h264 320x240", Probe(saved));
-			Assert.Equal(Localizer.StartCapture, Item("previewDropDownButton").Text);
+			Assert.Equal(Localizer.PreviewCapture, Item("previewDropDownButton").Text);
 		}
 
 		[Fact]
