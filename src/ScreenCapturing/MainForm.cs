@@ -162,9 +162,7 @@ namespace ScreenCapturing
 		private void modifiedSizeToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			// calculate width
-			int width = AppHost.Settings.OutputWidth;
-
-			_selectedCaptureArea.Width = width;
+			_selectedCaptureArea.Width = AppHost.Settings.OutputWidth;
 
 			// Calculate height
 			_selectedCaptureArea.Height = AppHost.Settings.OutputHeight;
@@ -287,8 +285,7 @@ namespace ScreenCapturing
 			// Hotkey message
 			if (m.Msg == WmHotkey)
 			{
-				IntPtr id = m.WParam;
-				if (id.ToInt32() == HotkeyId && _isCapturingActive)
+				if (m.WParam.ToInt32() == HotkeyId && _isCapturingActive)
 				{
 					StopCaptureAndSaveStreams();
 				}
@@ -373,9 +370,7 @@ namespace ScreenCapturing
 
 			// Suggest name including current date
 			DateTime dt = DateTime.Now;
-			string sFileSuggestion = String.Format(Localizer.FormatSessionCaptureFileName, dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute);
-
-			dialog.FileName = sFileSuggestion;
+			dialog.FileName = String.Format(Localizer.FormatSessionCaptureFileName, dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute);
 			dialog.Title = Localizer.SaveToTitle;
 
 			// Start from last saved folder
@@ -438,9 +433,7 @@ namespace ScreenCapturing
 		{
 			RegionSelector regionSelector = new RegionSelector();
 
-			DialogResult result = regionSelector.ShowDialog();
-
-			if (result != DialogResult.Abort)
+			if (regionSelector.ShowDialog() != DialogResult.Abort)
 			{
 				_selectedCaptureArea = regionSelector.SelectedRectangle;
 
